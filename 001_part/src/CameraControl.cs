@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CameraControl : MonoBehaviour {
+	private bool disableScrolling;
+	public CameraControl() {
+	}
+	public virtual void Awake() {
+		// Web players disable wheel zoom; keys still work.
+		if ((Application.platform == RuntimePlatform.WindowsWebPlayer)
+				|| (Application.platform == RuntimePlatform.OSXWebPlayer)) { disableScrolling = true; }
+	}
+	public virtual void Update() {
+		float axisVert = Input.GetAxis("Vertical");
+		float axisHoriz = Input.GetAxis("Horizontal");
+		// Dividing by timeScale keeps pan speed at 5 units per real second when time is slowed.
+		if (axisVert != 0) { transform.Translate((Vector3.forward * axisVert)
+					* (5f * (Time.deltaTime / Time.timeScale))); }
+		if (axisHoriz != 0) { transform.Translate((Vector3.right * axisHoriz)
+					* (5f * (Time.deltaTime / Time.timeScale))); }
+		float scrollAmount = 0f;
+		if (!disableScrolling) { scrollAmount = Input.GetAxis("Mouse ScrollWheel"); }
+		if ((Input.GetKey(KeyCode.Plus) || Input.GetKey(KeyCode.Equals))) { scrollAmount = scrollAmount + 0.03f; }
+		if (Input.GetKey(KeyCode.Minus)) { scrollAmount = scrollAmount - 0.03f; }
+		// Scaled by -50, so positive scroll or plus lowers the camera; held keys add 0.03 per
+		// frame, about 1.5 units per unscaled second.
+		transform.Translate((Vector3.up * scrollAmount)
+					* (-50f * (Time.deltaTime / Time.timeScale)));
+		// Clamp height to 1..10 after any move, so zooming past either limit stops at the bound.
+		float y = Mathf.Clamp(transform.position.y, 1f, 10f);
+		Vector3 local = transform.position;
+		local.y = y;
+		transform.position = local;
+		float x = Mathf.Clamp(transform.position.x, -5f, 10f);
+		Vector3 local2 = transform.position;
+		local2.x = x;
+		transform.position = local2;
+		float z = Mathf.Clamp(transform.position.z, -4f, 5f);
+		Vector3 local3 = transform.position;
+		local3.z = z;
+		transform.position = local3;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Btn_ExitGame : MonoBehaviour {
+
+	void OnClick () {
+	
+		// Quits the application. On platforms where quitting is not supported, the click has no
+		// effect.
+		Application.Quit();
+	}
+}

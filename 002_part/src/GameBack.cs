@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class GameBack : MonoBehaviour {
+	
+	void Update ()
+	{
+		// Only used to compare against MainGameScript.playing, so this branch runs only while the
+		// simulation is playing.
+		const bool play = true;
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			// In edit mode, Escape opens the options panel and closes the save, load and exit
+			// panels so only one is shown.
+			if(!MainGameScript.playing)
+			{
+				GUIManager.instance.SwitchOptionsPanel(true);
+				GUIManager.instance.SwitchSavePanel(false);
+				GUIManager.instance.SwitchLoadPanel(false);
+				GUIManager.instance.SwitchExitPanel(false);
+			}
+			else if(MainGameScript.playing == play)
+			{
+				// While playing, Escape stops the simulation and returns to edit mode.
+				GUIManager.instance.GameEdit();
+			}
+		}
+	}
+}
