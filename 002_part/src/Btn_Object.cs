@@ -11,5 +11,6 @@ public class Btn_Object : MonoBehaviour {
 	void OnClick ()
     {
         MainGameScript.instance.SelectTool(ObjectIndex);
+        GUIManager.instance.ChangeTipsLabel();
 	}
 }

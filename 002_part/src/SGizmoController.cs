@@ -747,9 +747,9 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.x / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.x -= snapTargetValue;
                                 m_moveSnapDelta.y += movementVector.y;
-                                snapTargetValue = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
-                                m_moveSnapDelta.y -= snapTargetValue;
-                                transform.position += transform.up * snapTargetValue + transform.right * snapTargetValue;
+                                float snapTargetValueY = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
+                                m_moveSnapDelta.y -= snapTargetValueY;
+                                transform.position += transform.up * snapTargetValueY + transform.right * snapTargetValue;
                                 m_selectedTranform.transform.position = transform.position;
                             }
                             else
@@ -783,9 +783,9 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.x / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.x -= snapTargetValue;
                                 m_moveSnapDelta.z += movementVector.z;
-                                snapTargetValue = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
-                                m_moveSnapDelta.z -= snapTargetValue;
-                                transform.position += transform.right * snapTargetValue + transform.forward * snapTargetValue;
+                                float snapTargetValueZ = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
+                                m_moveSnapDelta.z -= snapTargetValueZ;
+                                transform.position += transform.right * snapTargetValue + transform.forward * snapTargetValueZ;
                                 m_selectedTranform.transform.position = transform.position;
                             }
                             else
@@ -821,9 +821,9 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.y -= snapTargetValue;
                                 m_moveSnapDelta.z += movementVector.z;
-                                snapTargetValue = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
-                                m_moveSnapDelta.z -= snapTargetValue;
-                                transform.position += transform.up * snapTargetValue + transform.forward * snapTargetValue;
+                                float snapTargetValueZ = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
+                                m_moveSnapDelta.z -= snapTargetValueZ;
+                                transform.position += transform.up * snapTargetValue + transform.forward * snapTargetValueZ;
                                 m_selectedTranform.transform.position = transform.position;
                             }
                             else
