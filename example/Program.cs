@@ -23,7 +23,8 @@ public static class Game
 		while ((line = Console.ReadLine()) != null && Run(line)) { }
 	}
 
-	// A fresh program start: the stand-ins' state cleared, the scenes registered, the first loaded.
+	// A fresh program start: the stand-ins' state cleared, the scenes registered, the first loaded
+	// and run for two frames, so the game scene it loads has started before any input.
 	public static void Start(string firstScene)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -36,6 +37,8 @@ public static class Game
 		Engine.RegisterScene("empty", () => { Assets(); Obj(null, "empty").AddComponent<empty>(); });
 		Engine.RegisterScene("GameScene", GameScene);
 		Engine.LoadScene(firstScene);
+		Engine.Frame();
+		Engine.Frame();
 	}
 
 	// Runs one input line; false once the program should end.

@@ -133,6 +133,12 @@ namespace UnityEngine
 		// A force acts over one 0.02 s physics step, as in Unity's default ForceMode.
 		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force / mass * 0.02f; }
 
+		bool PartOfThis(Transform t)
+		{
+			for (; t != null; t = t.parent) if (t == transform) return true;
+			return false;
+		}
+
 		// Moves by the velocity; a move into a collider it did not touch before stops the body and
 		// both objects get OnCollisionEnter.
 		internal void Step()
@@ -144,7 +150,7 @@ namespace UnityEngine
 			foreach (Component c in Engine.SceneComponents())
 			{
 				BoxCollider o = c as BoxCollider;
-				if (o == null || o.isTrigger || o.transform.root == transform.root) continue;
+				if (o == null || o.isTrigger || PartOfThis(o.transform)) continue;
 				others.Add(o);
 				if (box.Overlaps(o)) before.Add(o);
 			}
@@ -154,11 +160,11 @@ namespace UnityEngine
 			{
 				if (before.Contains(o) || !box.Overlaps(o)) continue;
 				transform.position = from;
-				Rigidbody ob = o.transform.root.gameObject.rigidbody;
+				Rigidbody ob = o.gameObject.rigidbody;
 				Vector3 rel = velocity - (ob != null && !ob.isKinematic ? ob.velocity : Vector3.zero);
 				velocity = Vector3.zero;
 				gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel, gameObject = o.gameObject }, SendMessageOptions.DontRequireReceiver);
-				o.transform.root.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel, gameObject = gameObject }, SendMessageOptions.DontRequireReceiver);
+				o.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel, gameObject = gameObject }, SendMessageOptions.DontRequireReceiver);
 				return;
 			}
 		}
