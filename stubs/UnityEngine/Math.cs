@@ -82,7 +82,7 @@ namespace UnityEngine
 			}
 			set { this = Euler(value); }
 		}
-		static float Deg(double r) { float d = (float)(r * Mathf.Rad2Deg) % 360f; return d < 0 ? d + 360f : d; }
+		static float Deg(double r) { float d = (float)(r * Mathf.Rad2Deg) % 360f; return d < 0 ? d + 360f : d + 0f; }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
