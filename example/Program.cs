@@ -62,13 +62,19 @@ public static class Game
 					break;
 				case "click":
 					GameObject button = Widget(w[1]);
-					UICamera.hoveredObject = button;
-					button.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-					Engine.Frame();
+					Engine.Frame(() => { UICamera.hoveredObject = button; button.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver); });
 					UICamera.hoveredObject = null;
 					break;
-				case "slider": Widget(w[1]).GetComponent<UIScrollBar>().value = Num(w[2]); Engine.Frame(); break;
-				case "type": Widget(w[1]).GetComponent<UILabel>().text = line.Trim().Substring(line.Trim().IndexOf(w[1]) + w[1].Length).Trim(); Engine.Frame(); break;
+				case "slider":
+					UIScrollBar bar = Widget(w[1]).GetComponent<UIScrollBar>();
+					float v = Num(w[2]);
+					Engine.Frame(() => bar.value = v);
+					break;
+				case "type":
+					UILabel label = Widget(w[1]).GetComponent<UILabel>();
+					string text = line.Trim().Substring(line.Trim().IndexOf(w[1]) + w[1].Length).Trim();
+					Engine.Frame(() => label.text = text);
+					break;
 				default: throw new FormatException("commands: click, touch, key, scroll, slider, type, frames, show, quit");
 			}
 		}

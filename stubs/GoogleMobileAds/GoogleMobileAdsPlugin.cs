@@ -4,8 +4,8 @@ using UnityEngine;
 
 public static class GoogleMobileAdsPlugin
 {
-	public enum AdSize { Banner, MediumRectangle, FullBanner, Leaderboard, SmartBanner }
-	public enum AdPosition { VTop, VCenter, VBottom, HLeft, HCenter, HRight }
+	public enum AdSize { Banner }
+	public enum AdPosition { VTop, HCenter }
 
 	public static bool Initialized, BannerCreated, BannerRequested, BannerVisible, InterstitialRequested;
 	public static string BannerPlace;

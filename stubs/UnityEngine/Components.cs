@@ -92,7 +92,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Vector3 relativeVelocity;
-		public GameObject gameObject;
 	}
 
 	public static class Physics
@@ -163,8 +162,8 @@ namespace UnityEngine
 				Rigidbody ob = o.gameObject.rigidbody;
 				Vector3 rel = velocity - (ob != null && !ob.isKinematic ? ob.velocity : Vector3.zero);
 				velocity = Vector3.zero;
-				gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel, gameObject = o.gameObject }, SendMessageOptions.DontRequireReceiver);
-				o.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel, gameObject = gameObject }, SendMessageOptions.DontRequireReceiver);
+				gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel }, SendMessageOptions.DontRequireReceiver);
+				o.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = rel }, SendMessageOptions.DontRequireReceiver);
 				return;
 			}
 		}

@@ -13,7 +13,7 @@ namespace UnityEngine
 		None, A, D, E, R, S, V, W, Escape, Menu, Plus, Equals, Minus, UpArrow, DownArrow, LeftArrow, RightArrow
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, WindowsWebPlayer, OSXWebPlayer }
+	public enum RuntimePlatform { Android, WindowsWebPlayer, OSXWebPlayer }
 
 	public struct Touch
 	{
