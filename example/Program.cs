@@ -117,8 +117,10 @@ public static class Game
 	static void Wire(Component script)
 	{
 		foreach (FieldInfo f in script.GetType().GetFields())
-			if (typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(script) == null && Engine.Find(f.Name) != null)
-				f.SetValue(script, Engine.Find(f.Name).GetComponent(f.FieldType));
+		{
+			GameObject widget = typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(script) == null ? Engine.Find(f.Name) : null;
+			if (widget != null) f.SetValue(script, widget.GetComponent(f.FieldType));
+		}
 	}
 
 	static Material Paint(Color color) { return new Material((Shader)null) { color = color }; }

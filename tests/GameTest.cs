@@ -70,5 +70,11 @@ public abstract class GameTest : IDisposable
 		Do("touch began " + At(h.position), "touch moved " + At(h.position, dx / 2, dy / 2), "touch moved " + At(h.position, dx, dy), "touch ended " + At(h.position, dx, dy), "frames 1");
 	}
 
+	// Swipes from the object 100 pixels to the right, as a push while playing.
+	protected static void Swipe(Transform t)
+	{
+		Do("touch began " + At(t), "touch moved " + At(t, 5), "touch ended " + At(t, 100));
+	}
+
 	protected static void Near(float expected, float actual) { Assert.InRange(actual, expected - 0.01f, expected + 0.01f); }
 }

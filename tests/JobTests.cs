@@ -282,7 +282,9 @@ public class JobTests : GameTest
 		Start();
 		Transform block = Place(1);
 		float x = block.position.x;
-		Do("click Btn_Play", "touch began " + At(block), "touch moved " + At(block, 5), "touch ended " + At(block, 100), "frames 10");
+		Do("click Btn_Play");
+		Swipe(block);
+		Do("frames 10");
 		Near(6, block.rigidbody.velocity.magnitude);
 		Assert.True(block.position.x > x + 1);
 	}
@@ -303,7 +305,9 @@ public class JobTests : GameTest
 		Start();
 		Transform a = Place(1);
 		Place(1, 700);
-		Do("click Btn_Play", "touch began " + At(a), "touch moved " + At(a, 5), "touch ended " + At(a, 100), "frames 40");
+		Do("click Btn_Play");
+		Swipe(a);
+		Do("frames 40");
 		Assert.Equal(2, log.ToString().Split("play Knock at volume 1").Length - 1);
 		Assert.True(a.audio.isPlaying);
 	}
