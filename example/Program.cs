@@ -57,8 +57,16 @@ public static class Game
 				case "scroll": Engine.Scroll(Num(w[1])); Engine.Frame(); break;
 				case "touch":
 					if (w.Length != 4 && w.Length != 7) throw new FormatException("touch PHASE X Y [PHASE X Y]");
-					for (int i = 1; i < w.Length; i += 3) Engine.AddTouch((TouchPhase)Enum.Parse(typeof(TouchPhase), w[i], true), Num(w[i + 1]), Num(w[i + 2]));
+					bool lifted = true;
+					for (int i = 1; i < w.Length; i += 3)
+					{
+						TouchPhase phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[i], true);
+						lifted &= phase == TouchPhase.Ended || phase == TouchPhase.Canceled;
+						Engine.AddTouch(phase, Num(w[i + 1]), Num(w[i + 2]));
+					}
 					Engine.Frame();
+					// A lifted finger is off the glass for a while: one frame with no finger down.
+					if (lifted) Engine.Frame();
 					break;
 				case "click":
 					GameObject button = Widget(w[1]);
@@ -288,6 +296,7 @@ public static class Game
 			if (c is UIScrollBar) b.AppendLine("slider " + c.name + ": " + ((UIScrollBar)c).value);
 			if (c is UISprite || c is UI2DSprite) b.AppendLine("sprite " + c.name + (c is UI2DSprite ? ": " + ((UI2DSprite)c).sprite2D.name : ""));
 			if (c is GUITexture) b.AppendLine("texture " + c.name + ": " + ((GUITexture)c).pixelInset);
+			if (c is GizmoControl && c.gameObject.layer == 2) b.AppendLine(Item("ghost", c.transform));
 			if (c is SGizmoController)
 			{
 				b.AppendLine("gizmo at " + c.transform.position + (((SGizmoController)c).IsHidden() ? " hidden" : ""));
@@ -299,11 +308,17 @@ public static class Game
 		GameObject level = Engine.Find("LevelObjectsParent");
 		if (level != null)
 			foreach (Transform t in level.transform)
-				b.AppendLine("object " + t.name + " at " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale + " colour " + t.GetComponentsInChildren(typeof(Renderer))[0].GetComponent<Renderer>().sharedMaterial.color + " on screen at " + Camera.main.WorldToScreenPoint(t.position));
+				b.AppendLine(Item("object", t));
 		if (Camera.main != null) b.AppendLine("camera at " + Camera.main.transform.position);
 		b.AppendLine("action " + MainGameScript.currentAction + (MainGameScript.playing ? ", playing" : "") + ", speed " + Time.timeScale + "x, volume " + AudioListener.volume);
 		b.AppendLine("banner " + (GoogleMobileAdsPlugin.BannerCreated ? GoogleMobileAdsPlugin.BannerPlace : "none") + (GoogleMobileAdsPlugin.BannerVisible ? " shown" : " hidden") + ", interstitials shown " + GoogleMobileAdsPlugin.InterstitialsShown);
 		b.AppendLine("recorder " + (Everyplay.IsRecording ? "recording" : "idle") + (Everyplay.HasLastRecording ? ", last recording kept" : "") + ", frames captured " + Kamcord.FramesCaptured);
 		return b.ToString();
+	}
+
+	// A placed object, or the ghost that SelectTool makes (the one on the Ignore Raycast layer).
+	static string Item(string kind, Transform t)
+	{
+		return kind + " " + t.name + " at " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale + " colour " + t.GetComponentsInChildren(typeof(Renderer))[0].GetComponent<Renderer>().sharedMaterial.color + " on screen at " + Camera.main.WorldToScreenPoint(t.position);
 	}
 }

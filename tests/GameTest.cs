@@ -67,7 +67,7 @@ public abstract class GameTest : IDisposable
 	protected static void Drag(string handle, float dx, float dy = 0)
 	{
 		Transform h = Handle(handle);
-		Do("touch began " + At(h.position), "touch moved " + At(h.position, dx / 2, dy / 2), "touch moved " + At(h.position, dx, dy), "touch ended " + At(h.position, dx, dy), "frames 1");
+		Do("touch began " + At(h.position), "touch moved " + At(h.position, dx / 2, dy / 2), "touch moved " + At(h.position, dx, dy), "touch ended " + At(h.position, dx, dy));
 	}
 
 	// Swipes from the object 100 pixels to the right, as a push while playing.

@@ -59,11 +59,13 @@ public class JobTests : GameTest
 		Assert.Equal("0", first.name);
 		Assert.Equal(new Vector3(0, 0, 2.7f), new Vector3(first.position.x, first.position.y, Mathf.Round(first.position.z * 10) / 10));
 		Assert.Equal(Color.red, ColorOf(first));
-		first.localScale = new Vector3(1, 2, 1);
+		Do("click Btn_Scale");
+		Drag("X_Scale", 2);
 		first.rotation = Quaternion.Euler(0, 30, 0);
-		Transform second = Place(0, 700);
+		Do("touch ended 700 320");
+		Transform second = Level.Last();
 		Assert.Equal(2, Level.Length);
-		Assert.Equal(new Vector3(1, 2, 1), second.localScale);
+		Assert.Equal(new Vector3(3, 1, 1), second.localScale);
 		Near(30, second.eulerAngles.y);
 		Assert.Equal(Vector3.one, Place(1, 300).localScale);
 	}
