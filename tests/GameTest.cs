@@ -59,7 +59,7 @@ public abstract class GameTest : IDisposable
 	// Chooses the prefab and taps the ground at screen x, y.
 	protected static Transform Place(int prefab, float x = 512, float y = 320)
 	{
-		Do("click Btn_Object" + prefab, "touch ended " + x + " " + y, "frames 1");
+		Do("click Btn_Object" + prefab, "touch ended " + x + " " + y);
 		return Level.Last();
 	}
 

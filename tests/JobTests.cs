@@ -75,9 +75,9 @@ public class JobTests : GameTest
 	{
 		Start();
 		Transform block = Place(1);
-		Do("click Btn_Delete", "touch ended 100 100", "frames 1");
+		Do("click Btn_Delete", "touch ended 100 100");
 		Assert.NotNull(Find("Ground"));
-		Do("touch ended " + At(block), "frames 1");
+		Do("touch ended " + At(block));
 		Assert.Empty(Level);
 		Assert.Equal("Currently deleting objects", Label("UILabelTips"));
 	}
@@ -88,7 +88,7 @@ public class JobTests : GameTest
 		Start();
 		Transform a = Place(1, 300);
 		Place(1, 700);
-		Do("click Btn_Edit", "touch ended " + At(a), "frames 1");
+		Do("click Btn_Edit", "touch ended " + At(a));
 		Assert.False(SGizmoController.Instance.IsHidden());
 		Assert.Equal(a.position, SGizmoController.Instance.transform.position);
 		Assert.True(On("UIButton_HideGizmo"));

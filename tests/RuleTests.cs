@@ -71,11 +71,11 @@ public class RuleTests : GameTest
 		Transform block = Place(1);
 		block.collider.isTrigger = true;
 		block.Cast<Transform>().First().gameObject.AddComponent<BoxCollider>();
-		Do("click Btn_Edit", "touch ended 100 100", "frames 1");
+		Do("click Btn_Edit", "touch ended 100 100");
 		Assert.True(SGizmoController.Instance.IsHidden());
-		Do("touch ended " + At(block), "frames 1");
+		Do("touch ended " + At(block));
 		Assert.Equal(block.position, SGizmoController.Instance.transform.position);
-		Do("click Btn_Delete", "touch ended " + At(block), "frames 1");
+		Do("click Btn_Delete", "touch ended " + At(block));
 		Assert.Empty(Level);
 	}
 
