@@ -13,7 +13,7 @@ public class JobTests : GameTest
 		Assert.Null(Find("GoToStart"));
 		Assert.Equal("Select a tool", Label("UILabelTips"));
 		Assert.Equal("Speed:1x", Label("UILabelSpeed"));
-		Assert.True(Find("UISprite_SoundBan").active);
+		Assert.False(Find("UISprite_SoundBan").active);
 		Assert.True(On("UIPanelHelpPanel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Not First Run", 0));
 		Game.Start("empty");
@@ -114,6 +114,12 @@ public class JobTests : GameTest
 		Assert.True(Handle("XZ").renderer.enabled && !Handle("X_Scale").renderer.enabled);
 		Do("key Escape");
 		Assert.True(SGizmoController.Instance.IsHidden());
+		// Escape in the middle of a drag ends it: the next drag starts afresh.
+		Do("click Btn_Move", "touch began " + At(Handle("X_Translate").position), "touch moved " + At(Handle("X_Translate").position, -10), "key Escape", "click Btn_Move");
+		Vector3 before = block.position;
+		Drag("X_Translate", -40);
+		Near(before.x - 40f / 60f, block.position.x);
+		Assert.DoesNotContain("Error", log.ToString());
 	}
 
 	[Fact]
@@ -240,12 +246,12 @@ public class JobTests : GameTest
 		Do("click Btn_Options", "click Btn_Audio");
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.Equal(0f, PlayerPrefs.GetFloat("AudioVolume", 1f));
-		Assert.False(Find("UISprite_SoundBan").active);
+		Assert.True(On("UISprite_SoundBan"));
 		Game.Start("StartScene");
 		Assert.Equal(0f, AudioListener.volume);
 		Do("click Btn_Options", "click Btn_Audio");
 		Assert.Equal(1f, AudioListener.volume);
-		Assert.True(On("UISprite_SoundBan"));
+		Assert.False(Find("UISprite_SoundBan").active);
 		AudioManager.instance.PlayOneShot(new AudioClip { name = "Click" });
 		Assert.Contains("one shot Click", log.ToString());
 	}
@@ -329,6 +335,9 @@ public class JobTests : GameTest
 		Start();
 		Do("scroll 1");
 		Assert.Equal(home, Camera0.position);
+		// At speed 0x the keys still pan.
+		Do("click Btn_Play", "slider UISBarSpeed 0", "key UpArrow");
+		Assert.True(Camera0.position.z > home.z);
 	}
 
 	[Fact]

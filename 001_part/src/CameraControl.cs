@@ -13,11 +13,11 @@ public class CameraControl : MonoBehaviour {
 	public virtual void Update() {
 		float axisVert = Input.GetAxis("Vertical");
 		float axisHoriz = Input.GetAxis("Horizontal");
-		// Dividing by timeScale keeps pan speed at 5 units per real second when time is slowed.
+		// Unscaled frame time keeps pan speed at 5 units per real second when time is slowed or stopped.
 		if (axisVert != 0) { transform.Translate((Vector3.forward * axisVert)
-					* (5f * (Time.deltaTime / Time.timeScale))); }
+					* (5f * Time.unscaledDeltaTime)); }
 		if (axisHoriz != 0) { transform.Translate((Vector3.right * axisHoriz)
-					* (5f * (Time.deltaTime / Time.timeScale))); }
+					* (5f * Time.unscaledDeltaTime)); }
 		float scrollAmount = 0f;
 		if (!disableScrolling) { scrollAmount = Input.GetAxis("Mouse ScrollWheel"); }
 		if ((Input.GetKey(KeyCode.Plus) || Input.GetKey(KeyCode.Equals))) { scrollAmount = scrollAmount + 0.03f; }
@@ -25,7 +25,7 @@ public class CameraControl : MonoBehaviour {
 		// Scaled by -50, so positive scroll or plus lowers the camera; held keys add 0.03 per
 		// frame, about 1.5 units per unscaled second.
 		transform.Translate((Vector3.up * scrollAmount)
-					* (-50f * (Time.deltaTime / Time.timeScale)));
+					* (-50f * Time.unscaledDeltaTime));
 		// Clamp height to 1..10 after any move, so zooming past either limit stops at the bound.
 		float y = Mathf.Clamp(transform.position.y, 1f, 10f);
 		Vector3 local = transform.position;

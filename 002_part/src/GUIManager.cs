@@ -489,8 +489,8 @@ public class GUIManager : MonoBehaviour {
 
     public void SwitchAudio(bool theB)
     {
-        // The sound-off sprite is made active when the returned flag is true.
-        UISprite_SoundBan.gameObject.SetActive(theB);
+        // The sound-off sprite is made active when the flag says the sound is off.
+        UISprite_SoundBan.gameObject.SetActive(!theB);
     }
 
     private void test()

@@ -624,9 +624,9 @@ public class MainGameScript : MonoBehaviour
 			Color col = currentColor;
 			if(currentColorNr == 0)
 			{
-				// Random.Range with ints excludes the upper bound, so this picks indices 1 to 7.
+				// Random.Range with ints excludes the upper bound, so this picks indices 1 to 8.
 				// Index 0 is "Random" itself.
-				int randomCol = Random.Range(1, ColorArray.Length-1);
+				int randomCol = Random.Range(1, ColorArray.Length);
 
 				col = ColorArray[randomCol];
 			}
@@ -716,7 +716,8 @@ public class MainGameScript : MonoBehaviour
 							return;
 						}
 						
-						ghostObject.position = rayHit.point;
+						if(rayThatShit)
+							ghostObject.position = rayHit.point;
 					
 						// A repeated placement of the same prefab copies the last object's
 						// rotation and scale, so a row of objects can be built with matching
@@ -749,8 +750,8 @@ public class MainGameScript : MonoBehaviour
 								Color col = currentColor;
 								if(currentColorNr == 0)
 								{
-									// Same colour pick as in SetSpawnedColor: indices 1 to 7 only.
-									int randomCol = Random.Range(1, ColorArray.Length-1);
+									// Same colour pick as in SetSpawnedColor: indices 1 to 8 only.
+									int randomCol = Random.Range(1, ColorArray.Length);
 						
 									col = ColorArray[randomCol];
 								}
@@ -968,7 +969,8 @@ public class MainGameScript : MonoBehaviour
 							return;
 						}
 						
-						ghostObject.position = rayHit.point;
+						if(rayThatShit)
+							ghostObject.position = rayHit.point;
 					
 						if(currentPlacement == lastPlacement && null != lastSpawned)
 						{
@@ -994,7 +996,7 @@ public class MainGameScript : MonoBehaviour
 								Color col = currentColor;
 								if(currentColorNr == 0)
 								{
-									int randomCol = Random.Range(1, ColorArray.Length-1);
+									int randomCol = Random.Range(1, ColorArray.Length);
 						
 									col = ColorArray[randomCol];
 								}

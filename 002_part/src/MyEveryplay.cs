@@ -12,6 +12,11 @@ public class MyEveryplay : MonoBehaviour
         // Awake keeps this object across scene loads, so this subscription persists too.
         Everyplay.ReadyForRecording += OnReadyForRecording;
     }
+
+    void OnDestroy ()
+    {
+        Everyplay.ReadyForRecording -= OnReadyForRecording;
+    }
 	
     void Update ()
     {

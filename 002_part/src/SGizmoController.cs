@@ -222,6 +222,7 @@ public class SGizmoController : MonoBehaviour {
         m_selectedTranform = null;
         m_activeAxisTransform = null;
         m_showGizmo = false;
+        ResetAxis();
     }
 
     // is the gizmo object hidden

@@ -64,6 +64,7 @@ namespace UnityEngine
 		public static float time;
 		internal static float unscaledTime;
 		public static float deltaTime { get { return frameTime * timeScale; } }
+		public static float unscaledDeltaTime { get { return frameTime; } }
 	}
 
 	public static class Screen
