@@ -1,7 +1,7 @@
 // The host: it does the engine's part for this game. Unity's scene and prefab files are not here,
 // so this program registers the scenes and assets Unity would load, loads the first scene and runs
 // one frame for each input line read from standard input.
-extern alias Part1;
+extern alias Simulation;
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -161,13 +161,13 @@ public static class Game
 	static void Prefab(string name, Vector3 size)
 	{
 		GameObject p = Obj(null, name);
-		p.AddComponent<Part1::SimulationObject>();
+		p.AddComponent<Simulation::SimulationObject>();
 		p.AddComponent<Rigidbody>();
 		BoxCollider box = p.AddComponent<BoxCollider>();
 		box.center = new Vector3(0, size.y / 2, 0);
 		box.size = size;
 		p.AddComponent<AudioSource>().clip = new AudioClip { name = "Knock", length = 0.5f };
-		p.AddComponent<Part1::CollisionSound>();
+		p.AddComponent<Simulation::CollisionSound>();
 		p.AddComponent<GizmoControl>();
 		GameObject body = Obj(p.transform, "Body");
 		body.tag = "ColorFul";
@@ -194,7 +194,7 @@ public static class Game
 		cam.transform.position = new Vector3(0, 8, -4);
 		cam.transform.rotation = Quaternion.Euler(50, 0, 0);
 		cam.AddComponent<Camera>();
-		cam.AddComponent<Part1::CameraControl>();
+		cam.AddComponent<Simulation::CameraControl>();
 		cam.AddComponent<CameraControl>();
 		cam.AddComponent<CaptureFrame>();
 

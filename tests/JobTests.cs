@@ -1,4 +1,4 @@
-extern alias Part1;
+extern alias Simulation;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -420,7 +420,7 @@ public class JobTests : GameTest
 	{
 		Start();
 		Transform block = Place(1);
-		Part1::SimulationObject sim = block.GetComponent<Part1::SimulationObject>();
+		Simulation::SimulationObject sim = block.GetComponent<Simulation::SimulationObject>();
 		sim.SetTransparant();
 		Assert.Equal(Color.white, ColorOf(block));
 		Assert.Equal("Transparent/Diffuse", block.GetComponentsInChildren(typeof(Renderer))[0].GetComponent<Renderer>().material.shader.name);

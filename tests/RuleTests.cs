@@ -1,4 +1,3 @@
-extern alias Part1;
 using System.Linq;
 using UnityEngine;
 using Xunit;
