@@ -18,7 +18,7 @@ public class SGizmoController : MonoBehaviour {
 	/// passed to SetMode.
 	/// </summary>
 	private const int GIZMO_MODE_TRANSLATE = 1<<0;              // 1 
-    private const int GIZMO_MODE_ROATE = 1<<1;                  // 2
+    private const int GIZMO_MODE_ROTATE = 1<<1;                 // 2
     private const int GIZMO_MODE_SCALE = 1<<2;                  // 4  
 		
     private static SGizmoController _instance;
@@ -37,7 +37,7 @@ public class SGizmoController : MonoBehaviour {
     /// <summary>
     /// A mode hotkey does nothing unless its bit is set here. Show and SetMode ignore these flags.
     /// </summary>
-    public int GizmoModeSupport = (GIZMO_MODE_TRANSLATE | GIZMO_MODE_ROATE | GIZMO_MODE_SCALE);	//the supported gizmo mode/flags.
+    public int GizmoModeSupport = (GIZMO_MODE_TRANSLATE | GIZMO_MODE_ROTATE | GIZMO_MODE_SCALE);	//the supported gizmo mode/flags.
 
     public bool EnableHotKeys = true;						// are the hot keys enabled
 
@@ -59,7 +59,7 @@ public class SGizmoController : MonoBehaviour {
 
     private KeyCode m_hotKeySpaceSwitch = KeyCode.V;		// the axis world/local space switch.
     
-	private Transform m_selectedTranform = null;
+	private Transform m_selectedTransform = null;
 
     private bool m_showGizmo = false;
 
@@ -87,7 +87,7 @@ public class SGizmoController : MonoBehaviour {
     /// </summary>
     private float m_rotationSnapDelta = 0.0f;
 
-    private bool p_snapping = false;						// is snapping on.
+    private bool m_snapping = false;						// is snapping on.
 
     /// <summary>
     /// In world space a translate gizmo keeps identity rotation. Rotate and scale modes always take
@@ -105,7 +105,7 @@ public class SGizmoController : MonoBehaviour {
 
     private Vector3 m_rotateSnapDelta = Vector3.zero;
 	//------------------------------------------------------
-    // retrun the singleton instance
+    // return the singleton instance
     public static SGizmoController Instance
     {
         get
@@ -135,7 +135,7 @@ public class SGizmoController : MonoBehaviour {
     {
         // HotKeyProc depends on this guard, because the space toggle reads the selected object's
         // rotation.
-        if (!m_showGizmo || m_selectedTranform == null)
+        if (!m_showGizmo || m_selectedTransform == null)
         {
             return;
         }
@@ -145,7 +145,7 @@ public class SGizmoController : MonoBehaviour {
         ConstGizmoViewScale();
         ActiveAxisDetection();
 
-        // determin if the geo is being altered
+        // determine if the geo is being altered
         if (m_activeAxis != GIZMO_AXIS.NONE)
         {
 			// The two phase checks are exclusive: a finished touch clears the drag, and any other
@@ -166,7 +166,7 @@ public class SGizmoController : MonoBehaviour {
         }
     }
 
-    // determin if the user is hovering over any of the gizmo axis
+    // determine if the user is hovering over any of the gizmo axis
     public bool IsOverAxis()
     {
         if (m_activeAxisTransform != null)
@@ -179,7 +179,7 @@ public class SGizmoController : MonoBehaviour {
     public void Show(GIZMO_MODE mode)
     {
         // Without a selection this is a no-op, so SetSelectedObject must come first.
-        if (m_selectedTranform == null)
+        if (m_selectedTransform == null)
         {
             return;
         }
@@ -219,7 +219,7 @@ public class SGizmoController : MonoBehaviour {
             }
         }
 
-        m_selectedTranform = null;
+        m_selectedTransform = null;
         m_activeAxisTransform = null;
         m_showGizmo = false;
         ResetAxis();
@@ -234,18 +234,18 @@ public class SGizmoController : MonoBehaviour {
     // reset the gizmo transform to match the selected object
     public void ResetTransformToSelectedObject()
     {
-        if (m_selectedTranform == null)
+        if (m_selectedTransform == null)
         {
             return;
         }
 
         // reset the transform to match the selected object.
-        transform.position = m_selectedTranform.position;
+        transform.position = m_selectedTransform.position;
         // In translate mode the gizmo rotation is left alone so that the world or local choice
         // survives.
         if (m_mode != GIZMO_MODE.TRANSLATE)
         {
-            transform.rotation = m_selectedTranform.rotation;
+            transform.rotation = m_selectedTransform.rotation;
         }
     }
 
@@ -262,13 +262,13 @@ public class SGizmoController : MonoBehaviour {
         transform.localScale = Vector3.one;
 
         // update the selected object transforms as well
-        if (m_selectedTranform != null)
+        if (m_selectedTransform != null)
         {
             // Without p_isResetPosition the object is moved onto the gizmo's current position
             // rather than the origin.
-            m_selectedTranform.transform.position = transform.position;
-            m_selectedTranform.transform.rotation = transform.rotation;
-            m_selectedTranform.transform.localScale = Vector3.one;
+            m_selectedTransform.position = transform.position;
+            m_selectedTransform.rotation = transform.rotation;
+            m_selectedTransform.localScale = Vector3.one;
         }
     }
 
@@ -276,12 +276,12 @@ public class SGizmoController : MonoBehaviour {
     private void ActiveAxisDetection()
     {
         // Starts from the mouse ray, which is replaced by the first touch when one exists.
-        Ray my_Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         if(Input.touchCount > 0)
         {
             Touch t = Input.GetTouch(0);
-            my_Ray = Camera.main.ScreenPointToRay( t.position );
+            ray = Camera.main.ScreenPointToRay( t.position );
         }
         else if (!m_draggingAxis)
         {
@@ -293,7 +293,7 @@ public class SGizmoController : MonoBehaviour {
         RaycastHit hit;
         // Only handles on LAYER_ID are hit. SetMode moves hidden handles to layer 2, Unity's
         // Ignore Raycast layer.
-        if (Physics.Raycast(my_Ray, out hit, Mathf.Infinity, 1 << LAYER_ID))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LAYER_ID))
         {
             if (!m_draggingAxis)
             {
@@ -307,7 +307,7 @@ public class SGizmoController : MonoBehaviour {
     }
 
     // set the currently active axis
-    private void SetActiveAxis(string p_axisName, Transform p_axisTranform)
+    private void SetActiveAxis(string p_axisName, Transform p_axisTransform)
     {
         // Handle object names must match these strings exactly. An unknown or null name leaves
         // m_activeAxis unchanged, and only ResetAxis sets it back to NONE.
@@ -360,13 +360,13 @@ public class SGizmoController : MonoBehaviour {
 
         // The previous handle goes back to NORMAL when the pick moves to another handle or to
         // nothing.
-        if (m_activeAxisTransform != null && ((p_axisTranform == null) || (m_activeAxisTransform != p_axisTranform)))
+        if (m_activeAxisTransform != null && ((p_axisTransform == null) || (m_activeAxisTransform != p_axisTransform)))
         {
             
             // Every handle on LAYER_ID must carry an SGizmoAxisHandle component.
             m_activeAxisTransform.gameObject.GetComponent<SGizmoAxisHandle>().SetAxisState(AXIS_STATE.NORMAL);
         }  
-        m_activeAxisTransform = p_axisTranform;
+        m_activeAxisTransform = p_axisTransform;
 
        
         if (m_activeAxisTransform != null)
@@ -394,10 +394,10 @@ public class SGizmoController : MonoBehaviour {
             return;
         }
 
-        m_selectedTranform = ObjectTransform;
-        transform.position = m_selectedTranform.transform.position;
+        m_selectedTransform = ObjectTransform;
+        transform.position = m_selectedTransform.position;
         // SetMode below overrides this with the object's rotation in rotate and scale modes.
-        transform.rotation = (m_isWorldSpace) ? Quaternion.identity : m_selectedTranform.transform.rotation;
+        transform.rotation = (m_isWorldSpace) ? Quaternion.identity : m_selectedTransform.rotation;
         SetMode(m_mode);
     }
 
@@ -422,7 +422,7 @@ public class SGizmoController : MonoBehaviour {
 		// rotate mode.
         if (Input.GetKeyDown(m_hotKeyRotate))
         {
-            if ((GizmoModeSupport & GIZMO_MODE_ROATE) != 0)
+            if ((GizmoModeSupport & GIZMO_MODE_ROTATE) != 0)
                 SetMode(GIZMO_MODE.ROTATE);
             return;
         }
@@ -438,14 +438,14 @@ public class SGizmoController : MonoBehaviour {
         // toggle snapping
         if (Input.GetKeyDown(m_hotKeySnap))
         {
-            p_snapping = !p_snapping;
+            m_snapping = !m_snapping;
             return;
         }
 
         // toggle axis space
         if (Input.GetKeyDown(m_hotKeySpaceSwitch))
         {
-            TogggleAxisSpace();
+            ToggleAxisSpace();
             return;
         }
 
@@ -459,20 +459,20 @@ public class SGizmoController : MonoBehaviour {
     }
 
     // toggles the axis between world space and local space, updates the gizmos rotation
-    private void TogggleAxisSpace()
+    private void ToggleAxisSpace()
     {
         // The flag flips in every mode, but it only changes the gizmo's rotation while
         // translating. Other modes keep the object's rotation.
         m_isWorldSpace = !m_isWorldSpace;
-        if (m_showGizmo && m_selectedTranform != null && m_mode == GIZMO_MODE.TRANSLATE)
+        if (m_showGizmo && m_selectedTransform != null && m_mode == GIZMO_MODE.TRANSLATE)
         {
-            transform.rotation = (m_isWorldSpace) ? Quaternion.identity : m_selectedTranform.transform.rotation;
+            transform.rotation = (m_isWorldSpace) ? Quaternion.identity : m_selectedTransform.rotation;
         }
         else
         {
             // Reads the selection unguarded. HotKeyProc, the only caller, runs after Update has
             // checked it.
-            transform.rotation = m_selectedTranform.transform.rotation;
+            transform.rotation = m_selectedTransform.rotation;
         }
     }
 
@@ -507,7 +507,7 @@ public class SGizmoController : MonoBehaviour {
             case GIZMO_MODE.ROTATE:
             case GIZMO_MODE.SCALE:
                 {
-                    transform.rotation = m_selectedTranform.transform.rotation;
+                    transform.rotation = m_selectedTransform.rotation;
                     break;
                 }
             default:
@@ -617,7 +617,7 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.x += movementVector.x;
                                 // Moves only in whole increments and keeps the rest. With
@@ -627,12 +627,12 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.x / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.x -= snapTargetValue;
                                 transform.position += transform.right * snapTargetValue;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.right * movementVector.x;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -663,18 +663,18 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.y += movementVector.y;
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.y -= snapTargetValue;
                                 transform.position += transform.up * snapTargetValue;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.up * movementVector.y;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -707,18 +707,18 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.z += movementVector.z;
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.z -= snapTargetValue;
                                 transform.position += transform.forward * snapTargetValue;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.forward * movementVector.z;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -742,7 +742,7 @@ public class SGizmoController : MonoBehaviour {
                             // no touch override.
                             movementVector = intPos - m_lastIntersectPosition;
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.x += movementVector.x;
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.x / TranslateSnapIncrement) * TranslateSnapIncrement);
@@ -751,12 +751,12 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValueY = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.y -= snapTargetValueY;
                                 transform.position += transform.up * snapTargetValueY + transform.right * snapTargetValue;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.right * movementVector.x + transform.up * movementVector.y;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -778,7 +778,7 @@ public class SGizmoController : MonoBehaviour {
                         {
                             movementVector = intPos - m_lastIntersectPosition;
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.x += movementVector.x;
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.x / TranslateSnapIncrement) * TranslateSnapIncrement);
@@ -787,12 +787,12 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValueZ = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.z -= snapTargetValueZ;
                                 transform.position += transform.right * snapTargetValue + transform.forward * snapTargetValueZ;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.forward * movementVector.z + transform.right * movementVector.x;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -816,7 +816,7 @@ public class SGizmoController : MonoBehaviour {
                         {
                             movementVector = intPos - m_lastIntersectPosition;
 
-                            if (p_snapping && TranslateSnapIncrement > 0.0f)
+                            if (m_snapping && TranslateSnapIncrement > 0.0f)
                             {
                                 m_moveSnapDelta.y += movementVector.y;
                                 float snapTargetValue = (Mathf.Round(m_moveSnapDelta.y / TranslateSnapIncrement) * TranslateSnapIncrement);
@@ -825,12 +825,12 @@ public class SGizmoController : MonoBehaviour {
                                 float snapTargetValueZ = (Mathf.Round(m_moveSnapDelta.z / TranslateSnapIncrement) * TranslateSnapIncrement);
                                 m_moveSnapDelta.z -= snapTargetValueZ;
                                 transform.position += transform.up * snapTargetValue + transform.forward * snapTargetValueZ;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                             else
                             {
                                 transform.position += transform.up * movementVector.y + transform.forward * movementVector.z;
-                                m_selectedTranform.transform.position = transform.position;
+                                m_selectedTransform.position = transform.position;
                             }
                         }
                         m_lastIntersectPosition = intPos;
@@ -869,7 +869,7 @@ public class SGizmoController : MonoBehaviour {
                     // For example, 10 pixels in 0.016 seconds gives 0.16. Times 1000 that is 160
                     // degrees, or 80 when snapping.
                     float amount = mouseAxis * Time.deltaTime;
-                    if (p_snapping && RotateSnapIncrement > 0.0f)
+                    if (m_snapping && RotateSnapIncrement > 0.0f)
                     {
                         amount *= SnappedRotationSpeed;
                         m_rotationSnapDelta += amount;
@@ -880,53 +880,53 @@ public class SGizmoController : MonoBehaviour {
                         // Multiplying on the right rotates about the gizmo's local axis, matching
                         // the default self space of transform.Rotate below.
                         transform.rotation *= Quaternion.AngleAxis(snapTargetValue, Vector3.right);
-                        m_selectedTranform.transform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     else
                     {
                         amount *= RotationSpeed;
                         transform.Rotate(Vector3.right * amount);
-                        m_selectedTranform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     break;
                 }
             case GIZMO_AXIS.Y:
                 {
                     float amount = mouseAxis * Time.deltaTime;
-                    if (p_snapping && RotateSnapIncrement > 0.0f)
+                    if (m_snapping && RotateSnapIncrement > 0.0f)
                     {
                         amount *= SnappedRotationSpeed;
                         m_rotationSnapDelta += amount;
                         float snapTargetValue = (Mathf.Round(m_rotationSnapDelta / RotateSnapIncrement) * RotateSnapIncrement);
                         m_rotationSnapDelta -= snapTargetValue;
                         transform.rotation *= Quaternion.AngleAxis(snapTargetValue, Vector3.up);
-                        m_selectedTranform.transform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     else
                     {
                         amount *= RotationSpeed;
                         transform.Rotate(Vector3.up * amount);
-                        m_selectedTranform.transform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     break;
                 }
             case GIZMO_AXIS.Z:
                 {
                     float amount = mouseAxis * Time.deltaTime;
-                    if (p_snapping && RotateSnapIncrement > 0.0f)
+                    if (m_snapping && RotateSnapIncrement > 0.0f)
                     {
                         amount *= SnappedRotationSpeed;
                         m_rotationSnapDelta += amount;
                         float snapTargetValue = (Mathf.Round(m_rotationSnapDelta / RotateSnapIncrement) * RotateSnapIncrement);
                         m_rotationSnapDelta -= snapTargetValue;
                         transform.rotation *= Quaternion.AngleAxis(snapTargetValue, Vector3.forward);
-                        m_selectedTranform.transform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     else
                     {
                         amount *= RotationSpeed;
                         transform.Rotate(Vector3.forward * amount);
-                        m_selectedTranform.transform.rotation = transform.rotation;
+                        m_selectedTransform.rotation = transform.rotation;
                     }
                     break;
                 }
@@ -975,7 +975,7 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 							
-                            if (p_snapping && ScaleSnapIncrement > 0.0f)
+                            if (m_snapping && ScaleSnapIncrement > 0.0f)
                             {
                                 // For example, 3 pixels times 4 is 12, which with increment 1 adds
                                 // 12.
@@ -983,11 +983,11 @@ public class SGizmoController : MonoBehaviour {
                                 m_scaleSnapDelta.x += scaleVector.x;
                                 float value = (Mathf.Round(m_scaleSnapDelta.x / ScaleSnapIncrement) * ScaleSnapIncrement);
                                 m_scaleSnapDelta.x -= value;
-                                m_selectedTranform.transform.localScale += (Vector3.right * value);
+                                m_selectedTransform.localScale += (Vector3.right * value);
                             }
                             else
                             {
-                                m_selectedTranform.transform.localScale += (Vector3.right * scaleVector.x);
+                                m_selectedTransform.localScale += (Vector3.right * scaleVector.x);
                             }
                         }
                     }
@@ -1023,17 +1023,17 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 
-                            if (p_snapping && ScaleSnapIncrement > 0.0f)
+                            if (m_snapping && ScaleSnapIncrement > 0.0f)
                             {
                                 scaleVector *= SnappedScaleMultiplier;
                                 m_scaleSnapDelta.y += scaleVector.y;
                                 float value = (Mathf.Round(m_scaleSnapDelta.y / ScaleSnapIncrement) * ScaleSnapIncrement);
                                 m_scaleSnapDelta.y -= value;
-                                m_selectedTranform.transform.localScale += (Vector3.up * value);
+                                m_selectedTransform.localScale += (Vector3.up * value);
                             }
                             else
                             {
-                                m_selectedTranform.transform.localScale += (Vector3.up * scaleVector.y);
+                                m_selectedTransform.localScale += (Vector3.up * scaleVector.y);
                             }
                         }
                     }
@@ -1068,17 +1068,17 @@ public class SGizmoController : MonoBehaviour {
 								break;
 							}
 
-                            if (p_snapping && ScaleSnapIncrement > 0.0f)
+                            if (m_snapping && ScaleSnapIncrement > 0.0f)
                             {
                                 scaleVector *= SnappedScaleMultiplier;
                                 m_scaleSnapDelta.z += scaleVector.z;
                                 float value = (Mathf.Round(m_scaleSnapDelta.z / ScaleSnapIncrement) * ScaleSnapIncrement);
                                 m_scaleSnapDelta.z -= value;
-                                m_selectedTranform.transform.localScale += (Vector3.forward * value);
+                                m_selectedTransform.localScale += (Vector3.forward * value);
                             }
                             else
                             {
-                                m_selectedTranform.transform.localScale += (Vector3.forward * scaleVector.z);
+                                m_selectedTransform.localScale += (Vector3.forward * scaleVector.z);
                             }
                         }
                     }
