@@ -193,9 +193,9 @@ public class MainGameScript : MonoBehaviour
 		float posX			= 0f;
 		float posY			= 0f;
 		float posZ			= 0f;
-		float qatX			= 0f;
-		float qatY			= 0f;
-		float qatZ			= 0f;
+		float rotX			= 0f;
+		float rotY			= 0f;
+		float rotZ			= 0f;
 		float scaleX		= 0f;
 		float scaleY		= 0f;
 		float scaleZ		= 0f;
@@ -222,18 +222,18 @@ public class MainGameScript : MonoBehaviour
 		// Remove these values from the string
 		line = line.Substring(line.IndexOf('#') + 1);
 		
-		// QatX
-		qatX = float.Parse(line.Substring(0,line.IndexOf('#')));
+		// RotX
+		rotX = float.Parse(line.Substring(0,line.IndexOf('#')));
 		// Remove these values from the string
 		line = line.Substring(line.IndexOf('#') + 1);
 		
-		// QatY
-		qatY = float.Parse(line.Substring(0,line.IndexOf('#')));
+		// RotY
+		rotY = float.Parse(line.Substring(0,line.IndexOf('#')));
 		// Remove these values from the string
 		line = line.Substring(line.IndexOf('#') + 1);
 	
-		// QatZ
-		qatZ = float.Parse(line.Substring(0,line.IndexOf('#')));
+		// RotZ
+		rotZ = float.Parse(line.Substring(0,line.IndexOf('#')));
 		// Remove these values from the string
 		line = line.Substring(line.IndexOf('#') + 1);
 	
@@ -278,9 +278,8 @@ public class MainGameScript : MonoBehaviour
 	
 		// Create it
 		Transform temp = Instantiate(placementPrefabs[prefab], new Vector3(posX,posY,posZ), Quaternion.identity) as Transform;
-		// Rotation is stored and applied as Euler angles, not as a quaternion, despite the field
-		// names.
-		temp.eulerAngles = new Vector3(qatX,qatY,qatZ);
+		// Rotation is stored and applied as Euler angles, not as a quaternion.
+		temp.eulerAngles = new Vector3(rotX,rotY,rotZ);
 		temp.localScale = new Vector3(scaleX,scaleY,scaleZ);
 		// The object's name is its prefab index, which SaveScene writes back out as the last
 		// field, so the name must stay a number for a later load to work.
@@ -320,11 +319,11 @@ public class MainGameScript : MonoBehaviour
 	}
 	
 	// Cuts a value down to three decimals
-	float CutOffPrecision (float myStr)
+	float CutOffPrecision (float value)
 	{
 		// Floors to three decimals, e.g. 1.23456 becomes 1.234 and -1.23456 becomes -1.235.
 		// Negative values round away from zero.
-		return Mathf.Floor(myStr * 1000.0f) / 1000.0f;
+		return Mathf.Floor(value * 1000.0f) / 1000.0f;
 	}
 	
 	
@@ -450,8 +449,7 @@ public class MainGameScript : MonoBehaviour
 		ghostObject = Instantiate (placementPrefabs[currentPlacement], new Vector3(0, 0, 0), Quaternion.identity) as Transform;
 	
 		// Color it
-		Color col = currentColor;
-		ghostObject.BroadcastMessage("Colorize",col);
+		ghostObject.BroadcastMessage("Colorize",currentColor);
 		
 		// Layer 2 is Unity's built-in Ignore Raycast layer, so touch rays pass through the ghost
 		// and hit the surface under it. Only the root, its children and its grandchildren are
@@ -523,7 +521,7 @@ public class MainGameScript : MonoBehaviour
 	/// </summary>
 	public Color GetObjectColor()
 	{
-		Color theCOl = Color.black;
+		Color theColor = Color.black;
 		
 		if(null != lastSpawned)
 		{
@@ -558,12 +556,12 @@ public class MainGameScript : MonoBehaviour
 			
 			if(null != rend)
 			{
-				theCOl = rend.sharedMaterial.color;
+				theColor = rend.sharedMaterial.color;
 			}
 		}
 	
 	
-		return theCOl;
+		return theColor;
 	}
 	
 	
@@ -673,7 +671,7 @@ public class MainGameScript : MonoBehaviour
 		if(!playing)
 		{
 			// Send raycast, do before anything else so everything below can use these variables
-			bool rayThatShit = false;
+			bool rayHasHit = false;
 			RaycastHit rayHit;
 			
 			// if we have touched
@@ -686,7 +684,7 @@ public class MainGameScript : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay(newTouch.position);
 				if(Physics.Raycast(ray,out rayHit,100))
 				{
-					rayThatShit = true;
+					rayHasHit = true;
 				}
 			}
 			else
@@ -716,7 +714,7 @@ public class MainGameScript : MonoBehaviour
 							return;
 						}
 						
-						if(rayThatShit)
+						if(rayHasHit)
 							ghostObject.position = rayHit.point;
 					
 						// A repeated placement of the same prefab copies the last object's
@@ -735,7 +733,7 @@ public class MainGameScript : MonoBehaviour
 						
 					
 						
-						if(rayThatShit)
+						if(rayHasHit)
 						{
 							// on touch up
 							if(Input.GetTouch(0).phase == TouchPhase.Ended)
@@ -783,7 +781,7 @@ public class MainGameScript : MonoBehaviour
 				{
 					if(Input.GetTouch(0).phase == TouchPhase.Ended)
 					{
-						if (rayThatShit && rayHit.transform)
+						if (rayHasHit && rayHit.transform)
 						{
 							// Check that it is not the root obj, or the level obj
 							if(("SceneItem" != rayHit.transform.tag))
@@ -820,7 +818,7 @@ public class MainGameScript : MonoBehaviour
 						}
 	
 						
-						if (rayThatShit && rayHit.transform)
+						if (rayHasHit && rayHit.transform)
 						{
 							// Check that it is not the root obj, or the level obj
 							if(("SceneItem" != rayHit.transform.tag))
@@ -831,13 +829,13 @@ public class MainGameScript : MonoBehaviour
 								if(rayHit.transform.parent && rayHit.transform.parent != LevelObjectsParent)
 								{
 									if(rayHit.transform.parent.parent && rayHit.transform.parent.parent != LevelObjectsParent)
-										lastSpawned = rayHit.transform.parent.parent.gameObject.transform;
+										lastSpawned = rayHit.transform.parent.parent;
 									else
-										lastSpawned = rayHit.transform.parent.gameObject.transform;
+										lastSpawned = rayHit.transform.parent;
 								}
 								else
 								{
-									lastSpawned = rayHit.transform.gameObject.transform;
+									lastSpawned = rayHit.transform;
 								}
 								
 								
@@ -862,7 +860,7 @@ public class MainGameScript : MonoBehaviour
 		if(playing && currentAction == MainGameScript.ECurrentAction_TYPE.ECAT_PUSH)
 		{
 			
-			bool rayThatShit = false;
+			bool rayHasHit = false;
 			if(0 < Input.touchCount)
 			{
 				RaycastHit rayHit;
@@ -874,7 +872,7 @@ public class MainGameScript : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay(newTouch.position);
 				if(Physics.Raycast(ray,out rayHit,100))
 				{
-					rayThatShit = true;
+					rayHasHit = true;
 				}
 				
 				// ObjectToPush is reset at the start of every swipe. The first object the ray hits
@@ -888,7 +886,7 @@ public class MainGameScript : MonoBehaviour
 				{
 					TouchEnd = newTouch.position;
 				
-					if(rayThatShit && null == ObjectToPush)
+					if(rayHasHit && null == ObjectToPush)
 					{
 						if(rayHit.transform && "SceneItem" != rayHit.transform.tag)
 						{
@@ -896,13 +894,13 @@ public class MainGameScript : MonoBehaviour
 							{
 								if(rayHit.transform.parent.parent && rayHit.transform.parent.parent != LevelObjectsParent)
 								
-									ObjectToPush = rayHit.transform.parent.parent.gameObject.transform;
+									ObjectToPush = rayHit.transform.parent.parent;
 								else
-									ObjectToPush = rayHit.transform.parent.gameObject.transform;
+									ObjectToPush = rayHit.transform.parent;
 							}
 							else
 							{
-								ObjectToPush = rayHit.transform.gameObject.transform;
+								ObjectToPush = rayHit.transform;
 							}
 						}
 					}
@@ -939,13 +937,13 @@ public class MainGameScript : MonoBehaviour
 		if(!playing)
 		{
 			// Send raycast, do before anything else so everything below can use these variables
-			bool rayThatShit = false;
+			bool rayHasHit = false;
 			RaycastHit rayHit;
 			
 			Ray ray = Camera.allCameras[0].ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out rayHit,100))
 			{
-				rayThatShit = true;
+				rayHasHit = true;
 			}
 			
 			
@@ -969,7 +967,7 @@ public class MainGameScript : MonoBehaviour
 							return;
 						}
 						
-						if(rayThatShit)
+						if(rayHasHit)
 							ghostObject.position = rayHit.point;
 					
 						if(currentPlacement == lastPlacement && null != lastSpawned)
@@ -983,7 +981,7 @@ public class MainGameScript : MonoBehaviour
 							ghostObject.localScale = new Vector3(1,1,1);
 						}
 						
-						if(rayThatShit)
+						if(rayHasHit)
 						{
 							{	
 								// Save last spawned
@@ -1028,7 +1026,7 @@ public class MainGameScript : MonoBehaviour
 				// on touch down
 				if (Input.GetButtonDown("Fire1") || Input.GetMouseButtonDown(0))
 				{
-					if (rayThatShit && rayHit.transform)
+					if (rayHasHit && rayHit.transform)
 					{
 						// Check that it is not the root obj, or the level obj
 						if(("SceneItem" != rayHit.transform.tag))
@@ -1066,7 +1064,7 @@ public class MainGameScript : MonoBehaviour
 					}
 
 					
-					if (rayThatShit && rayHit.transform)
+					if (rayHasHit && rayHit.transform)
 					{
 						// Check that it is not the root obj, or the level obj
 						if(("SceneItem" != rayHit.transform.tag))
@@ -1075,13 +1073,13 @@ public class MainGameScript : MonoBehaviour
 							if(rayHit.transform.parent && rayHit.transform.parent != LevelObjectsParent)
 							{
 								if(rayHit.transform.parent.parent && rayHit.transform.parent.parent != LevelObjectsParent)
-									lastSpawned = rayHit.transform.parent.parent.gameObject.transform;
+									lastSpawned = rayHit.transform.parent.parent;
 								else
-									lastSpawned = rayHit.transform.parent.gameObject.transform;
+									lastSpawned = rayHit.transform.parent;
 							}
 							else
 							{
-								lastSpawned = rayHit.transform.gameObject.transform;
+								lastSpawned = rayHit.transform;
 							}
 							
 							
@@ -1105,7 +1103,7 @@ public class MainGameScript : MonoBehaviour
 		{
 			if(currentAction == MainGameScript.ECurrentAction_TYPE.ECAT_PUSH)
 			{
-				bool rayThatShit = false;
+				bool rayHasHit = false;
 				// Enters on press, hold or release, so the start point, the target and the release
 				// can each be handled on their own frame.
 				if(Input.GetButton("Fire1") || Input.GetMouseButton(0) || Input.GetButtonDown("Fire1") || Input.GetMouseButtonDown(0) || Input.GetButtonUp("Fire1") || Input.GetMouseButtonUp(0))
@@ -1115,7 +1113,7 @@ public class MainGameScript : MonoBehaviour
 					Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 					if(Physics.Raycast(ray,out rayHit,100))
 					{
-						rayThatShit = true;
+						rayHasHit = true;
 					}
 					
 					if (Input.GetButtonDown("Fire1") || Input.GetMouseButtonDown(0))
@@ -1128,7 +1126,7 @@ public class MainGameScript : MonoBehaviour
 					{
 						TouchEnd = Input.mousePosition;
 					
-						if(rayThatShit && null == ObjectToPush)
+						if(rayHasHit && null == ObjectToPush)
 						{
 							if(rayHit.transform && "SceneItem" != rayHit.transform.tag)
 							{
@@ -1136,13 +1134,13 @@ public class MainGameScript : MonoBehaviour
 								{
 									if(rayHit.transform.parent.parent && rayHit.transform.parent.parent != LevelObjectsParent)
 									
-										ObjectToPush = rayHit.transform.parent.parent.gameObject.transform;
+										ObjectToPush = rayHit.transform.parent.parent;
 									else
-										ObjectToPush = rayHit.transform.parent.gameObject.transform;
+										ObjectToPush = rayHit.transform.parent;
 								}
 								else
 								{
-									ObjectToPush = rayHit.transform.gameObject.transform;
+									ObjectToPush = rayHit.transform;
 								}
 							}
 							
