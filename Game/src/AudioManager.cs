@@ -24,11 +24,11 @@ public class AudioManager : MonoBehaviour
     {
         AudioListener.volume = theV;
 
-        SaveAuidoVolume();
+        SaveAudioVolume();
     }
 
     //记录上一次的音量
-    static void SaveAuidoVolume()
+    static void SaveAudioVolume()
     {
         PlayerPrefs.SetFloat("AudioVolume", AudioListener.volume);
     }

@@ -10,8 +10,8 @@ public class CameraControl : MonoBehaviour
     private float minimumDistance = -7.89f;
     private float maximumDistance = 28f;
       
-    private float x = 0.0f;
-    private float y = 0.0f;
+    private float posZ = 0.0f;
+    private float posX = 0.0f;
 
     private static Vector3 Init_Pos;
 
@@ -31,8 +31,8 @@ public class CameraControl : MonoBehaviour
     {
         gameCamera = Camera.main;
 
-        x = transform.position.z;
-        y = transform.position.x;
+        posZ = transform.position.z;
+        posX = transform.position.x;
         distance = transform.position.y;
 
         Init_Pos = transform.position;
@@ -52,11 +52,11 @@ public class CameraControl : MonoBehaviour
                     touch = Input.GetTouch(0);
 
                     // Pans only when the touch is not over an NGUI widget. A 50-pixel drag along
-                    // screen x moves y by 50 * 5 * 0.02 = 5 units.
+                    // screen x moves the camera 50 * 5 * 0.02 = 5 units along world x.
                     if (UICamera.hoveredObject == null)
                     {
-                        y += touch.deltaPosition.x * xSpeed * 0.02f;
-                        x += touch.deltaPosition.y * ySpeed * 0.02f;
+                        posX += touch.deltaPosition.x * xSpeed * 0.02f;
+                        posZ += touch.deltaPosition.y * ySpeed * 0.02f;
                     }
                 }
             }
@@ -97,8 +97,8 @@ public class CameraControl : MonoBehaviour
                 distance -= pinchSpeed;
             }
 
-            // x drives world z and y drives world x; the height is added separately.
-            Vector3 finalPos = new Vector3(y, 0f, x);
+            // The height is added separately.
+            Vector3 finalPos = new Vector3(posX, 0f, posZ);
             Vector3 v3Position = new Vector3(0.0f, distance, 0.0f);
 
             Vector3 position = v3Position + finalPos;
@@ -106,16 +106,16 @@ public class CameraControl : MonoBehaviour
             transform.position = position;
         }
 
-        // Runs after the touch update, so a reset wins that frame. x, y and distance are resynced
-        // so the next frame does not snap back.
+        // Runs after the touch update, so a reset wins that frame. posZ, posX and distance are
+        // resynced so the next frame does not snap back.
         if (bReset)
         {
             transform.position = Init_Pos;
 
             bReset = false;
 
-            x = transform.position.z;
-            y = transform.position.x;
+            posZ = transform.position.z;
+            posX = transform.position.x;
             distance = transform.position.y;
         }
     }

@@ -14,8 +14,8 @@ public class GUILeftTopScaler : MonoBehaviour {
 	{
 		// The scale is measured against a 1024x640 layout. For example, a 2048x1280 screen gives a
 		// scale of (2, 2).
-		screenScale.x = (float)(Screen.width / STANDARD_SCREEN_WIDTH);
-		screenScale.y = (float)(Screen.height / STANDARD_SCREEN_HEIGHT);
+		screenScale.x = Screen.width / STANDARD_SCREEN_WIDTH;
+		screenScale.y = Screen.height / STANDARD_SCREEN_HEIGHT;
 
 		if(gameObject.guiTexture)
 		{

@@ -83,8 +83,8 @@ public class GUIManager : MonoBehaviour {
 
         // This key stays 0 only until the first Start completes, so the help panel opens
         // automatically on the first launch only.
-        int trial = PlayerPrefs.GetInt("Not First Run", 0); //change tutorial to first launch only.
-		if( trial == 0 )
+        int notFirstRun = PlayerPrefs.GetInt("Not First Run", 0); //change tutorial to first launch only.
+		if( notFirstRun == 0 )
 		{
 			SwitchHelpPanel(true); 			//Show tutorial when run for first time
 		}
@@ -483,8 +483,7 @@ public class GUIManager : MonoBehaviour {
     /// </summary>
     public void InitAudioUI()
     {
-        bool tempFlag = AudioManager.IfAudioOpen();
-        SwitchAudio(tempFlag);
+        SwitchAudio(AudioManager.IfAudioOpen());
     }
 
     public void SwitchAudio(bool theB)

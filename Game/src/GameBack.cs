@@ -4,9 +4,6 @@ public class GameBack : MonoBehaviour {
 	
 	void Update ()
 	{
-		// Only used to compare against MainGameScript.playing, so this branch runs only while the
-		// simulation is playing.
-		const bool play = true;
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// In edit mode, Escape opens the options panel and closes the save, load and exit
@@ -18,7 +15,7 @@ public class GameBack : MonoBehaviour {
 				GUIManager.instance.SwitchLoadPanel(false);
 				GUIManager.instance.SwitchExitPanel(false);
 			}
-			else if(MainGameScript.playing == play)
+			else
 			{
 				// While playing, Escape stops the simulation and returns to edit mode.
 				GUIManager.instance.GameEdit();

@@ -13,7 +13,7 @@ public class GlobalDefine {
 	// Use this for initialization
 	public static void init ()
 	{
-		screenScale.x = (float)(Screen.width / STANDARD_SCREEN_WIDTH);
-		screenScale.y = (float)(Screen.height / STANDARD_SCREEN_HEIGHT);
+		screenScale.x = Screen.width / STANDARD_SCREEN_WIDTH;
+		screenScale.y = Screen.height / STANDARD_SCREEN_HEIGHT;
 	}
 }

@@ -16,9 +16,8 @@ public class LookAtCamera : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
-        Vector3 lookVec = this.camera.transform.position;
         // Keeps this object 5.5 units in front of the camera every frame.
-        lookVec = this.camera.transform.position + (this.camera.transform.forward.normalized * 5.5f);
+        Vector3 lookVec = this.camera.transform.position + (this.camera.transform.forward.normalized * 5.5f);
         this.transform.position = lookVec;
         // Faces the object along the camera's forward direction, so it keeps its orientation as
         // the camera turns.

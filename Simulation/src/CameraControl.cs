@@ -28,16 +28,16 @@ public class CameraControl : MonoBehaviour {
 					* (-50f * Time.unscaledDeltaTime));
 		// Clamp height to 1..10 after any move, so zooming past either limit stops at the bound.
 		float y = Mathf.Clamp(transform.position.y, 1f, 10f);
-		Vector3 local = transform.position;
-		local.y = y;
-		transform.position = local;
+		Vector3 pos = transform.position;
+		pos.y = y;
+		transform.position = pos;
 		float x = Mathf.Clamp(transform.position.x, -5f, 10f);
-		Vector3 local2 = transform.position;
-		local2.x = x;
-		transform.position = local2;
+		pos = transform.position;
+		pos.x = x;
+		transform.position = pos;
 		float z = Mathf.Clamp(transform.position.z, -4f, 5f);
-		Vector3 local3 = transform.position;
-		local3.z = z;
-		transform.position = local3;
+		pos = transform.position;
+		pos.z = z;
+		transform.position = pos;
 	}
 }
