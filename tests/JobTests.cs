@@ -7,7 +7,7 @@ using Xunit;
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_StartLoadsGameSceneAndOpensHelpOnFirstRunOnly()
+	public void StartLoadsGameSceneAndOpensHelpOnFirstRunOnly()
 	{
 		Start(firstRun: true);
 		Assert.Null(Find("GoToStart"));
@@ -22,7 +22,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_HelpPagesClampAndExit()
+	public void HelpPagesClampAndExit()
 	{
 		Start(firstRun: true);
 		Assert.False(On("UIButtonHelpPre"));
@@ -40,7 +40,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_ChoosingAnObjectMakesARedGhost()
+	public void ChoosingAnObjectMakesARedGhost()
 	{
 		Start();
 		Do("click Btn_Object1");
@@ -52,7 +52,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_PlacingCopiesTheLastRotationAndScale()
+	public void PlacingCopiesTheLastRotationAndScale()
 	{
 		Start();
 		Transform first = Place(0);
@@ -71,7 +71,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_DeleteModeRemovesTappedObjectsButNotTheGround()
+	public void DeleteModeRemovesTappedObjectsButNotTheGround()
 	{
 		Start();
 		Transform block = Place(1);
@@ -83,7 +83,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_EditModeSelectsTheTappedObject()
+	public void EditModeSelectsTheTappedObject()
 	{
 		Start();
 		Transform a = Place(1, 300);
@@ -95,7 +95,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_GizmoMovesRotatesAndScales()
+	public void GizmoMovesRotatesAndScales()
 	{
 		Start();
 		Transform block = Place(1);
@@ -123,7 +123,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_HideGizmoButtonHidesItselfAndTheGizmo()
+	public void HideGizmoButtonHidesItselfAndTheGizmo()
 	{
 		Start();
 		Place(1);
@@ -133,7 +133,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_ColourSlidersRecolourGhostAndSelection()
+	public void ColourSlidersRecolourGhostAndSelection()
 	{
 		Start();
 		Transform block = Place(1);
@@ -147,7 +147,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_TappingAnObjectSelectsItWithTheTranslateGizmo()
+	public void TappingAnObjectSelectsItWithTheTranslateGizmo()
 	{
 		Start();
 		Transform a = Place(1, 300);
@@ -159,7 +159,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_ScreenModePansPinchesAndRecentres()
+	public void ScreenModePansPinchesAndRecentres()
 	{
 		Start();
 		Vector3 home = Camera0.position;
@@ -172,7 +172,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_OptionsPanelToggles()
+	public void OptionsPanelToggles()
 	{
 		Start();
 		Do("click Btn_Options", "click Btn_Save");
@@ -186,7 +186,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_SaveWritesEveryObjectUnderTheTypedName()
+	public void SaveWritesEveryObjectUnderTheTypedName()
 	{
 		Start();
 		Place(1, 300);
@@ -201,7 +201,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_LoadRebuildsTheLevelAndSlotOneLoadsAtStart()
+	public void LoadRebuildsTheLevelAndSlotOneLoadsAtStart()
 	{
 		Start();
 		Transform block = Place(1, 300);
@@ -220,7 +220,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_DeleteAllClearsTheLevel()
+	public void DeleteAllClearsTheLevel()
 	{
 		Start();
 		Place(1, 300);
@@ -230,7 +230,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_ExitButtonQuits()
+	public void ExitButtonQuits()
 	{
 		Start();
 		Do("click Btn_Options", "click Btn_Exit");
@@ -240,7 +240,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_SoundToggleIsKeptAndRestored()
+	public void SoundToggleIsKeptAndRestored()
 	{
 		Start();
 		Do("click Btn_Options", "click Btn_Audio");
@@ -257,7 +257,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_PlaySimulatesAndStopRestoresPoses()
+	public void PlaySimulatesAndStopRestoresPoses()
 	{
 		Start();
 		Transform block = Place(1);
@@ -276,7 +276,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_SpeedSliderSetsTimeScale()
+	public void SpeedSliderSetsTimeScale()
 	{
 		Start();
 		Do("click Btn_Play", "slider UISBarSpeed 0.537");
@@ -285,7 +285,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J20_SwipePushesTheObjectAlongIt()
+	public void SwipePushesTheObjectAlongIt()
 	{
 		Start();
 		Transform block = Place(1);
@@ -298,7 +298,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_PushScreenButtonToggles()
+	public void PushScreenButtonToggles()
 	{
 		Start();
 		Do("click Btn_Play", "click Btn_PushScreen");
@@ -308,7 +308,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_ImpactPlaysTheObjectsSound()
+	public void ImpactPlaysTheObjectsSound()
 	{
 		Start();
 		Transform a = Place(1);
@@ -321,7 +321,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J23_KeyboardCameraPansZoomsAndStaysInBounds()
+	public void KeyboardCameraPansZoomsAndStaysInBounds()
 	{
 		Start();
 		Vector3 home = Camera0.position;
@@ -341,7 +341,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J24_EveryplayPanelRecordsAndShows()
+	public void EveryplayPanelRecordsAndShows()
 	{
 		Start();
 		Do("click Btn_EP_Switch");
@@ -367,7 +367,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J25_CameraCapturesAFrameBeforeEachRender()
+	public void CameraCapturesAFrameBeforeEachRender()
 	{
 		Start();
 		int before = Kamcord.FramesCaptured;
@@ -376,7 +376,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J26_AdsBannerAndInterstitials()
+	public void AdsBannerAndInterstitials()
 	{
 		Start();
 		Assert.True(GoogleMobileAdsPlugin.BannerRequested && GoogleMobileAdsPlugin.BannerVisible);
@@ -393,7 +393,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J27_LayoutPlacesTexturesFromTheScreenSize()
+	public void LayoutPlacesTexturesFromTheScreenSize()
 	{
 		Start();
 		Rect Inset(string name) { return Find(name).guiTexture.pixelInset; }
@@ -406,7 +406,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J28_TreesStayInFrontOfTheCamera()
+	public void TreesStayInFrontOfTheCamera()
 	{
 		Start();
 		Do("key UpArrow");
@@ -416,7 +416,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J29_NoColoringKeepsTheColour()
+	public void NoColoringKeepsTheColour()
 	{
 		Start();
 		Transform block = Place(1);
