@@ -116,8 +116,8 @@ public class SGizmoController : MonoBehaviour {
             {
                 // The "GizmoAdvanced" prefab must sit in a Resources folder and carry this
                 // component.
-                GameObject gizmoPrefab = (GameObject)Instantiate(Resources.Load("GizmoAdvanced", typeof(GameObject)));
-                _instance = gizmoPrefab.GetComponent<SGizmoController>();
+                GameObject gizmoObject = (GameObject)Instantiate(Resources.Load("GizmoAdvanced", typeof(GameObject)));
+                _instance = gizmoObject.GetComponent<SGizmoController>();
             }
             return _instance;
         }
